@@ -1,0 +1,18 @@
+using NovelGeneralCreatorNS;
+using NovelQANonUniformityTableActivityNS;
+
+namespace NovelGeneralFactoryNS
+{
+    public class DllMain
+    {
+        /// <summary>
+        /// Entry point through which the host obtains the creator that builds this module's
+        /// activities.
+        /// </summary>
+        public INovelGeneralCreator CreateGFCreator()
+        {
+            INovelGeneralCreator creator = new NovelGFCreator() as INovelGeneralCreator;
+            return creator;
+        }
+    }
+}
