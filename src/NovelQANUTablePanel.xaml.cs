@@ -13,9 +13,14 @@ namespace NovelQANonUniformityTableActivityNS
     {
         private INovelActivity _activity = null;
 
+        /// <summary>
+        /// Binding to itself lets the XAML bind to the panel's own properties.
+        /// </summary>
         public NovelQANUTablePanel()
         {
             InitializeComponent();
+
+            DataContext = this;
 
             QCDet1Panel.DetectorName = "探测器1";
             QCDet2Panel.DetectorName = "探测器2";
