@@ -53,18 +53,15 @@ namespace NovelGeneralActivity
         }
 
         /// <summary>
-        /// Runs the steps from nStepIndex to the last, one DataProcessingStep call each, and stops
-        /// at the first step that does not return 0.
+        /// Runs the steps from nStepIndex to the last, one DataProcessingStep call each.
         /// </summary>
-        public int RestartStep(int nStepIndex, object param)
+        public void RestartStep(int nStepIndex, object param)
         {
-            int nResult = 0;
-            for (int i = nStepIndex; i < _activityProcessingStep.Count && nResult == 0; i++)
+            for (int i = nStepIndex; i < _activityProcessingStep.Count; i++)
             {
                 _currentProcessingStepIndex = i;
-                nResult = DataProcessingStep();
+                DataProcessingStep();
             }
-            return nResult;
         }
 
         protected virtual int DataProcessingStep()
