@@ -96,10 +96,11 @@ namespace NovelQANonUniformityTableActivityNS
             {
                 case 0: //SetImageData
                     {
-                        // The list is filled only when its size differs from the input count, so
+                        // The list is refilled only when its size differs from the input count, so
                         // re-running step 0 with the same inputs does not append duplicates.
                         if (!(m_listOriImageInst.Count == Inputers.Count))
                         {
+                            m_listOriImageInst.Clear();
                             for (int i = 0; i < Inputers.Count; i++)
                             {
                                 NovelInstance oriInst = Inputers[i].DataSource.DataBody as NovelInstance;
