@@ -123,8 +123,7 @@ namespace NovelQANonUniformityTableActivityNS
             param.fYEffectFOVWidth = Convert.ToSingle(strHeight) * 0.5f;
 
             strParFilePath += ".par";
-            NUTableParam_InputFile.SaveNUTable_InputFile(strParFilePath, param);
-            return true;
+            return NUTableParam_InputFile.SaveNUTable_InputFile(strParFilePath, param);
         }
 
         private bool SaveInputDataFile(string strFilePath, NovelInstance inst)
