@@ -20,10 +20,14 @@ namespace NovelQANonUniformityTableActivityNS
 
             /// <summary>
             /// Compares field by field, so two different instances with equal fields count as
-            /// equal; the create time is compared to the second.
+            /// equal; the create time is compared to the second. Null equals only null.
             /// </summary>
             public static bool operator== (CalibrationTableInfo lhs, CalibrationTableInfo rhs)
             {
+                if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null))
+                {
+                    return ReferenceEquals(lhs, rhs);
+                }
                 return 
                     lhs.tableInfo.eCalTable == rhs.tableInfo.eCalTable  &&
                     lhs.tableInfo.eEnergyband == rhs.tableInfo.eEnergyband &&
@@ -52,6 +56,10 @@ namespace NovelQANonUniformityTableActivityNS
             public static bool operator!= (CalibrationTableInfo lhs, CalibrationTableInfo rhs)
             {
                 bool bRet = false;
+                if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null))
+                {
+                    return !ReferenceEquals(lhs, rhs);
+                }
                 if(
                     !(lhs.tableInfo.eCalTable == rhs.tableInfo.eCalTable  &&
                     lhs.tableInfo.eEnergyband == rhs.tableInfo.eEnergyband &&
@@ -90,9 +98,8 @@ namespace NovelQANonUniformityTableActivityNS
 
             public override int GetHashCode()
             {
-                // The nested objects do not override GetHashCode, so equal headers can hash
-                // differently.
-                return tableInfo.GetHashCode() ^ dataInfo.GetHashCode();
+                // Only fields that operator== compares are hashed, so equal headers hash alike.
+                return ((int)tableInfo.eCalTable << 24) ^ ((int)tableInfo.eDetector << 16) ^ (int)dataInfo.nDataLength;
             }
 
             /// <summary>
@@ -231,7 +238,7 @@ namespace NovelQANonUniformityTableActivityNS
                 try
                 {
                     // Only IOException is caught here; later conversion or write errors propagate
-                    // to the caller.
+                    // to the caller once the writer is closed.
                     writer = new System.IO.BinaryWriter(new System.IO.FileStream(strfile, System.IO.FileMode.Create));
                 }
                 catch (System.IO.IOException e)
@@ -240,111 +247,119 @@ namespace NovelQANonUniformityTableActivityNS
                     return false;
                 }
 
-                //表信息
-                byte[] buffTable = new byte[CalibrationTableHeader.TABLE_INFO_SIZE];
-                int nOffset = 0;
-                //校正表类型
-                nType = System.Convert.ToUInt32(info.tableInfo.eCalTable);
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                //能窗类型
-                nType = System.Convert.ToUInt32(info.tableInfo.eEnergyband);
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                //准直器类型
-                nType = System.Convert.ToUInt32(info.tableInfo.eCollimator);
-                // INTRIN is written as 255, not 4; ReadFromCalFile maps it back.
-                if (nType == System.Convert.ToUInt32(CollimatorType.INTRIN))
+                // The writer is closed even when a conversion or a write throws; the exception
+                // still reaches the caller.
+                try
                 {
-                    buffTable[nOffset] = 255;
-                    nOffset++;
-                }
-                else
-                {
+                    //表信息
+                    byte[] buffTable = new byte[CalibrationTableHeader.TABLE_INFO_SIZE];
+                    int nOffset = 0;
+                    //校正表类型
+                    nType = System.Convert.ToUInt32(info.tableInfo.eCalTable);
                     buffTable[nOffset] = System.Convert.ToByte(nType);
                     nOffset++;
-                }
-                //核素类型
-                nType = System.Convert.ToUInt32(info.tableInfo.eNuclide);
-                // NuclideType.None is written as 255 in the same way.
-                if (nType == System.Convert.ToUInt32(NuclideType.None))
-                {
-                    buffTable[nOffset] = 255;
-                    nOffset++;
-                }
-                else
-                {
+                    //能窗类型
+                    nType = System.Convert.ToUInt32(info.tableInfo.eEnergyband);
                     buffTable[nOffset] = System.Convert.ToByte(nType);
                     nOffset++;
+                    //准直器类型
+                    nType = System.Convert.ToUInt32(info.tableInfo.eCollimator);
+                    // INTRIN is written as 255, not 4; ReadFromCalFile maps it back.
+                    if (nType == System.Convert.ToUInt32(CollimatorType.INTRIN))
+                    {
+                        buffTable[nOffset] = 255;
+                        nOffset++;
+                    }
+                    else
+                    {
+                        buffTable[nOffset] = System.Convert.ToByte(nType);
+                        nOffset++;
+                    }
+                    //核素类型
+                    nType = System.Convert.ToUInt32(info.tableInfo.eNuclide);
+                    // NuclideType.None is written as 255 in the same way.
+                    if (nType == System.Convert.ToUInt32(NuclideType.None))
+                    {
+                        buffTable[nOffset] = 255;
+                        nOffset++;
+                    }
+                    else
+                    {
+                        buffTable[nOffset] = System.Convert.ToByte(nType);
+                        nOffset++;
+                    }
+                    //探头类型
+                    nType = System.Convert.ToUInt32(info.tableInfo.eDetector);
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    //创建时间
+                    nType = info.tableInfo.stCreateTime.nYear > 2000 ? info.tableInfo.stCreateTime.nYear - 2000 : 0;
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    nType = info.tableInfo.stCreateTime.nMonth;
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    nType = info.tableInfo.stCreateTime.nDay;
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    nType = info.tableInfo.stCreateTime.nHour;
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    nType = info.tableInfo.stCreateTime.nMinutes;
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    nType = info.tableInfo.stCreateTime.nSeconds;
+                    buffTable[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+
+                    //预留空间
+                    byte[] buffReserved = new byte[CalibrationTableHeader.TABLE_INFO_SIZE];
+
+                    //系数表信息
+                    byte[] buffData = new byte[CalibrationTableHeader.DATA_INFO_SIZE];
+                    nOffset = 0;
+                    float[] floatVal = new float[1];
+                    UInt16[] uint16Val = new UInt16[1];
+                    //X轴数据点数
+                    uint16Val[0] = info.dataInfo.nMatrix_X;
+                    System.Buffer.BlockCopy(uint16Val, 0, buffData, nOffset, 2);
+                    nOffset += 2;
+                    //Y轴数据点数
+                    uint16Val[0] = info.dataInfo.nMatrix_Y;
+                    System.Buffer.BlockCopy(uint16Val, 0, buffData, nOffset, 2);
+                    nOffset += 2;
+                    //X轴方向一个Pixel对应的长度
+                    floatVal[0] = info.dataInfo.fPixelSize_X;
+                    System.Buffer.BlockCopy(floatVal, 0, buffData, nOffset, 4);
+                    nOffset += 4;
+                    //Y轴方向一个Pixel对应的长度
+                    floatVal[0] = info.dataInfo.fPixelSize_Y;
+                    System.Buffer.BlockCopy(floatVal, 0, buffData, nOffset, 4);
+                    nOffset += 4;
+                    //数据格式
+                    nType = System.Convert.ToUInt32(info.dataInfo.eFormat);
+                    buffData[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    //大端小端类型
+                    nType = System.Convert.ToUInt32(info.dataInfo.bBigEndian);
+                    buffData[nOffset] = System.Convert.ToByte(nType);
+                    nOffset++;
+                    //数据长度
+                    uint[] uint32Val = new uint[1];
+                    uint32Val[0] = info.dataInfo.nDataLength;
+                    // The data block uses 18 of its 96 bytes; the rest stays zero.
+                    System.Buffer.BlockCopy(uint32Val, 0, buffData, nOffset, 4);
+
+                    writer.Write(buffTable);
+                    writer.Write(buffData);
+                    writer.Write(buffReserved);
+                    writer.Write(data, 0, System.Convert.ToInt32(info.dataInfo.nDataLength));
+                    return true;
                 }
-                //探头类型
-                nType = System.Convert.ToUInt32(info.tableInfo.eDetector);
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                //创建时间
-                nType = info.tableInfo.stCreateTime.nYear - 2000 > 0 ? info.tableInfo.stCreateTime.nYear - 2000 : 0;
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                nType = info.tableInfo.stCreateTime.nMonth;
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                nType = info.tableInfo.stCreateTime.nDay;
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                nType = info.tableInfo.stCreateTime.nHour;
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                nType = info.tableInfo.stCreateTime.nMinutes;
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                nType = info.tableInfo.stCreateTime.nSeconds;
-                buffTable[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-
-                //预留空间
-                byte[] buffReserved = new byte[CalibrationTableHeader.TABLE_INFO_SIZE];
-
-                //系数表信息
-                byte[] buffData = new byte[CalibrationTableHeader.DATA_INFO_SIZE];
-                nOffset = 0;
-                float[] floatVal = new float[1];
-                UInt16[] uint16Val = new UInt16[1];
-                //X轴数据点数
-                uint16Val[0] = info.dataInfo.nMatrix_X;
-                System.Buffer.BlockCopy(uint16Val, 0, buffData, nOffset, 2);
-                nOffset += 2;
-                //Y轴数据点数
-                uint16Val[0] = info.dataInfo.nMatrix_Y;
-                System.Buffer.BlockCopy(uint16Val, 0, buffData, nOffset, 2);
-                nOffset += 2;
-                //X轴方向一个Pixel对应的长度
-                floatVal[0] = info.dataInfo.fPixelSize_X;
-                System.Buffer.BlockCopy(floatVal, 0, buffData, nOffset, 4);
-                nOffset += 4;
-                //Y轴方向一个Pixel对应的长度
-                floatVal[0] = info.dataInfo.fPixelSize_Y;
-                System.Buffer.BlockCopy(floatVal, 0, buffData, nOffset, 4);
-                nOffset += 4;
-                //数据格式
-                nType = System.Convert.ToUInt32(info.dataInfo.eFormat);
-                buffData[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                //大端小端类型
-                nType = System.Convert.ToUInt32(info.dataInfo.bBigEndian);
-                buffData[nOffset] = System.Convert.ToByte(nType);
-                nOffset++;
-                //数据长度
-                uint[] uint32Val = new uint[1];
-                uint32Val[0] = info.dataInfo.nDataLength;
-                // The data block uses 18 of its 96 bytes; the rest stays zero.
-                System.Buffer.BlockCopy(uint32Val, 0, buffData, nOffset, 4);
-
-                writer.Write(buffTable);
-                writer.Write(buffData);
-                writer.Write(buffReserved);
-                writer.Write(data, 0, System.Convert.ToInt32(info.dataInfo.nDataLength));
-                writer.Close();
-                return true;
+                finally
+                {
+                    writer.Close();
+                }
             }
 
             /// <summary>
