@@ -37,8 +37,7 @@ namespace NovelQANonUniformityTableActivityNS
             switch (strClassName)
             {
                 case "NovelQANonUniformityTableActivity":
-                    NovelGeneralActivity.NovelGeneralActivity activity = new NovelQANonUniformityTableActivity() as NovelGeneralActivity.NovelGeneralActivity;
-                    obj = activity;                   
+                    obj = new NovelQANonUniformityTableActivity();
                     break;
             }
 

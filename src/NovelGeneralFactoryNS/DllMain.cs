@@ -11,8 +11,7 @@ namespace NovelGeneralFactoryNS
         /// </summary>
         public INovelGeneralCreator CreateGFCreator()
         {
-            INovelGeneralCreator creator = new NovelGFCreator() as INovelGeneralCreator;
-            return creator;
+            return new NovelGFCreator();
         }
     }
 }
