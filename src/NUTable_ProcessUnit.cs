@@ -57,7 +57,7 @@ namespace NovelQANonUniformityTableActivityNS
         }
         public void Release()
         {
-            bool isRelease = AlgorithWrapper.UnloadAlgorith(m_Algorithm);
+            AlgorithWrapper.UnloadAlgorith(m_Algorithm);
             m_Algorithm = IntPtr.Zero;
         }
 
@@ -68,14 +68,13 @@ namespace NovelQANonUniformityTableActivityNS
             if (!PrepareParam(ref this.m_nuTableParam, ref strParFilePath)) return false;
 
             // 将输入数据写入Dat文件
-            string strInputData = strParFilePath;
             // PrepareParam has already set strOrigDataName, so the raw input is written under the
             // same timestamped prefix. The algorithm is given the .par path, not the .dat path.
             if (!SaveInputDataFile(m_nuTableParam.strOrigDataName, m_inputInst))
             {
                 return false;
             }
-            int nResult = AlgorithWrapper.Calculate(m_Algorithm, strInputData, "", 0);
+            int nResult = AlgorithWrapper.Calculate(m_Algorithm, strParFilePath, "", 0);
             if (nResult != 0)
             {
                 MessageBox.Show("计算出错， 请查找问题");
@@ -181,7 +180,7 @@ namespace NovelQANonUniformityTableActivityNS
             }
 
             // 帧数*图像大小
-            int length = Convert.ToInt32(nImgWidth * nImgHeight * nFrameCntFromFile);
+            int length = nImgWidth * nImgHeight * nFrameCntFromFile;
             float[] inputImg = new float[length];   // 内存中矩阵
 
             for (int i = 0; i < nFrameCntFromFile; ++i)
