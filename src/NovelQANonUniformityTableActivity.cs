@@ -98,7 +98,7 @@ namespace NovelQANonUniformityTableActivityNS
                     {
                         // The list is refilled only when its size differs from the input count, so
                         // re-running step 0 with the same inputs does not append duplicates.
-                        if (!(m_listOriImageInst.Count == Inputers.Count))
+                        if (m_listOriImageInst.Count != Inputers.Count)
                         {
                             m_listOriImageInst.Clear();
                             for (int i = 0; i < Inputers.Count; i++)
