@@ -88,13 +88,13 @@ namespace NovelQANonUniformityTableActivityNS
             // Unknown keys, including the default empty string, do nothing.
             switch (updateContent)
             {
-                case "Update_Image":
+                case NovelQANonUniformityTableActivity.ActivityCommandDefine.UpdateImage:
                     LoadImage();
                     break;
-                case "Update_Det1QCResult":
+                case NovelQANonUniformityTableActivity.ActivityCommandDefine.UpdateDet1QCResult:
                     UpdateDet1QCResults();
                     break;
-                case "Update_Det2QCResult":
+                case NovelQANonUniformityTableActivity.ActivityCommandDefine.UpdateDet2QCResult:
                     UpdateDet2QCResults();
                     break;
                 default:
