@@ -192,10 +192,10 @@ namespace NovelQANonUniformityTableActivityNS
                         info.dataInfo.bBigEndian = System.Convert.ToBoolean(nType);
                         nIndex++;
                         //数据长度
-                        uint[] unit32Val = new uint[1];
-                        System.Buffer.BlockCopy(buffData, nIndex, unit32Val, 0, 4);
+                        uint[] uint32Val = new uint[1];
+                        System.Buffer.BlockCopy(buffData, nIndex, uint32Val, 0, 4);
                         nIndex += 4;
-                        info.dataInfo.nDataLength = unit32Val[0];
+                        info.dataInfo.nDataLength = uint32Val[0];
 
                         //数据作为char类型的校验
                         nCount = fileStream.Read(buffData, 0, CHECK_INFO_SIZE);
