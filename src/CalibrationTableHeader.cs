@@ -313,7 +313,7 @@ namespace NovelQANonUniformityTableActivityNS
                     nOffset++;
 
                     //预留空间
-                    byte[] buffReserved = new byte[CalibrationTableHeader.TABLE_INFO_SIZE];
+                    byte[] buffReserved = new byte[CalibrationTableHeader.CHECK_INFO_SIZE];
 
                     //系数表信息
                     byte[] buffData = new byte[CalibrationTableHeader.DATA_INFO_SIZE];
